@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// One spawn() call places one random enemy at every point in listOfPoints.
+/// </summary>
+[Serializable]
+public class SpawnPoint : MonoBehaviour
+{
+    public GameObject[] listOfEnemyPrefab;
+    public Transform[] listOfPoints;
+
+    public SpawnPoint()
+    {
+    }
+
+    public virtual void Start()
+    {
+        foreach (Transform component in this.listOfPoints)
+        {
+            component.gameObject.GetComponent<Renderer>().enabled = false;
+        }
+    }
+
+    public virtual void spawn()
+    {
+        // The cap is checked once per call, not per enemy, so the count can pass the cap; cap 10,
+        // count 9 and three points gives 12.
+        if (SpawnPointController.sharedInstance().canCreateEnemy())
+        {
+            foreach (Transform transform in this.listOfPoints)
+            {
+                SpawnPointController.sharedInstance().addEnemy();
+                int index = UnityEngine.Random.Range(0, this.listOfEnemyPrefab.Length);
+                GameObject gameObject = UnityEngine.Object.Instantiate(this.listOfEnemyPrefab[index], transform.position, transform.rotation);
+                gameObject.transform.position = gameObject.transform.position + new Vector3(UnityEngine.Random.Range(-0.1f, 0.1f), 0, 0);
+                // These are int arguments, so the offset is a whole number from -2 to 1.
+                gameObject.transform.position = gameObject.transform.position + new Vector3(UnityEngine.Random.Range(-2, 2), 0, 0);
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
