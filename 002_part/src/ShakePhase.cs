@@ -1,0 +1,9 @@
+/// <summary>
+/// The step of Shake's three-frame cycle.
+/// </summary>
+public enum ShakePhase
+{
+    neutral,
+    positive,
+    negative
+}
