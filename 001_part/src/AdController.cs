@@ -25,11 +25,11 @@ public class AdController : MonoBehaviour {
 
         if (ShouldShowAds())
         {
-            // Both branches add AdMob, so AdMob is always used when ads are on.
+            // Either network is picked at random when ads are on.
             if (Random.Range(0, 1000) % 2 == 0)
                 currentAdNetwork = gameObject.AddComponent<AdMob>();
             else
-                currentAdNetwork = gameObject.AddComponent<AdMob>();
+                currentAdNetwork = gameObject.AddComponent<AdCollony>();
         }
 
 	}
@@ -71,14 +71,16 @@ public class AdController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Shows nothing; returns true on the 3rd, 7th, 11th and later counted calls, as the counter
-    /// goes 3 mod 4.
+    /// Shows a rewarded video and returns true on the 3rd, 7th, 11th and later counted calls, as
+    /// the counter goes 3 mod 4; the other calls show nothing.
     /// </summary>
     public static bool ShowIncentivized(OnRewardedCompleted onIncentivizedCompleted) {
         if (ShouldShowAds() && instance  && instance.currentAdNetwork) {
             ctrlShowIncentivized++;
-            if (ctrlShowIncentivized % 4 == 3)
+            if (ctrlShowIncentivized % 4 == 3) {
+                instance.currentAdNetwork.ShowIncentivized(onIncentivizedCompleted);
                 return true;
+            }
         }
         
         return false;

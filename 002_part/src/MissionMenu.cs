@@ -116,11 +116,11 @@ public class MissionMenu : MonoBehaviour
 		{
 			GUI.DrawTexture(new Rect((float)350 * this.scale, (float)10 * this.scale + (float)30 * this.scale - (float)num * this.scale, (float)25 * this.scale, (float)25 * this.scale), this.checkMark, ScaleMode.StretchToFill, true);
 		}
-		if (PlayerPrefs.GetInt("copterCount") >= (int)40)
+		if (PlayerPrefs.GetInt("helicopterCount") >= (int)40)
 		{
 			GUI.DrawTexture(new Rect((float)350 * this.scale, (float)10 * this.scale + (float)(30 * 2) * this.scale - (float)num * this.scale, (float)25 * this.scale, (float)25 * this.scale), this.checkMark, ScaleMode.StretchToFill, true);
 		}
-		if (PlayerPrefs.GetInt("hunterCount") >= (int)40)
+		if (PlayerPrefs.GetInt("f117Count") >= (int)40)
 		{
 			GUI.DrawTexture(new Rect((float)350 * this.scale, (float)10 * this.scale + (float)(30 * 3) * this.scale - (float)num * this.scale, (float)25 * this.scale, (float)25 * this.scale), this.checkMark, ScaleMode.StretchToFill, true);
 		}
@@ -128,11 +128,11 @@ public class MissionMenu : MonoBehaviour
 		{
 			GUI.DrawTexture(new Rect((float)350 * this.scale, (float)10 * this.scale + (float)(30 * 4) * this.scale - (float)num * this.scale, (float)25 * this.scale, (float)25 * this.scale), this.checkMark, ScaleMode.StretchToFill, true);
 		}
-		if (PlayerPrefs.GetInt("skyAngleCount") >= (int)40)
+		if (PlayerPrefs.GetInt("s37Count") >= (int)40)
 		{
 			GUI.DrawTexture(new Rect((float)350 * this.scale, (float)10 * this.scale + (float)(30 * 5) * this.scale - (float)num * this.scale, (float)25 * this.scale, (float)25 * this.scale), this.checkMark, ScaleMode.StretchToFill, true);
 		}
-		if (PlayerPrefs.GetInt("skyKongCount") >= (int)40)
+		if (PlayerPrefs.GetInt("f17Count") >= (int)40)
 		{
 			GUI.DrawTexture(new Rect((float)350 * this.scale, (float)10 * this.scale + (float)(30 * 6) * this.scale - (float)num * this.scale, (float)25 * this.scale, (float)25 * this.scale), this.checkMark, ScaleMode.StretchToFill, true);
 		}
