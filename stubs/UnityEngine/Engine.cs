@@ -98,6 +98,14 @@ namespace UnityEngine
 			}
 		}
 
+		/// The texts of the active text components: what the screen shows beside the GUI pass.
+		public static IEnumerable<string> Texts() => Active<Component>()
+			.Select(c => c is UI.Text t && t.enabled ? t.text : c is TextMesh m ? m.text : c is GUIText g && g.enabled ? g.text : null)
+			.Where(s => !string.IsNullOrEmpty(s));
+
+		/// The active solid colliders: what a click's ray can hit.
+		public static IEnumerable<Collider> Colliders() => Active<Collider>().Where(c => c.enabled && !c.isTrigger);
+
 		internal static IEnumerable<GameObject> Live() => objects.Where(g => !g.destroyed);
 
 		internal static IEnumerable<GameObject> Tree(GameObject root) =>
