@@ -303,10 +303,10 @@ public static class Scenes
 		menu.mainCamera = NewCamera("Main Camera", 6, 9, -27, false, 5);
 		menu.hudCamera = NewCamera("HUD Camera", 0, 0, -10, true, 7);
 		touchCameras.Add(menu.hudCamera);
-		GameObject Label(string name, float x, float y)
+		GameObject Label(string name, float x, float y, string text = null)
 		{
 			var g = Obj(name, x, y, 9);
-			Text<TextMesh>(g, name);
+			Text<TextMesh>(g, text ?? name);
 			return g;
 		}
 		GameObject Button(string name, float x, float y)
@@ -315,10 +315,10 @@ public static class Scenes
 			Box(g, 4, 1.5f, 0.2f);
 			return g;
 		}
-		menu.labelTitle1 = Label("F22", -40, 7.25f);
-		menu.labelTitle2 = Label("Fighter", 40, 4.5f);
-		menu.labelSelectFighterTitle1 = Label("Select", -40, 5.93f);
-		menu.labelSelectFighterTitle2 = Label("Fighter", 40, 4.33f);
+		menu.labelTitle1 = Label("Title", -40, 7.25f, "F22");
+		menu.labelTitle2 = Label("Title 2", 40, 4.5f, "Fighter");
+		menu.labelSelectFighterTitle1 = Label("Select Title", -40, 5.93f, "Select");
+		menu.labelSelectFighterTitle2 = Label("Select Title 2", 40, 4.33f, "Fighter");
 		menu.buttonStartGame = Button("Start Game", -40, -5.25f).transform;
 		menu.buttonLeaderboard = Button("Leaderboard", 40, -1.5f).transform;
 		menu.buttonMoreGames = Button("More Games", -40, -3.5f).transform;

@@ -50,6 +50,8 @@ namespace UnityEngine
 			return copy;
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Object => Engine.Active<Component>().OfType<T>().ToArray();
+
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
 		public static void DestroyObject(Object obj) => Destroy(obj, 0);
