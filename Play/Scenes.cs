@@ -160,7 +160,7 @@ public static class Scenes
 		control.turnLeftRightSpeed = 60;
 		control.moveUpDownSpeed = 30;
 		control.movementSpeed = 1;
-		control.maxDistanceFromOrigem = 60;
+		control.maxDistanceFromOrigem = 40;
 		control.missileCount = 10;
 		control.healthScript = health;
 		control.shootaudio = player.GetComponent<AudioSource>();
@@ -185,7 +185,7 @@ public static class Scenes
 			var tile = Obj("Terrain " + (i + 1), 0, 0, -40 + 20 * i, null, "scenery", Terrain);
 			tile.AddComponent<TerrianMovement>().playerPlaneObject = player;
 			tile.AddComponent<SceneCollider>();
-			Box(tile, 200, 1, 20);
+			Box(tile, 200, 1, 30);
 		}
 		for (int i = 0; i < 4; i++)
 			Obj("Wall " + (i + 1), i < 2 ? 400 * (i * 2 - 1) : 0, 20, i < 2 ? 0 : 400 * (i * 2 - 5)).AddComponent<DestroyObjects>().gameObject.AddComponent<Collider>().size = new Vector3(i < 2 ? 10 : 800, 400, i < 2 ? 800 : 10);
