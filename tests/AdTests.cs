@@ -37,3 +37,60 @@ public class AdTests
 		Assert.Single(log, l => l.Contains("rewarded video would appear"));
 	}
 }
+
+public class AdRuleTests
+{
+	[Fact]
+	public void DeathShowsAnInterstitialAndARewardedVideoCallsBackOnce()
+	{
+		var log = Frames.Scene("MainMenu");
+		Frames.Click(Frames.Drawn("Start Game"));
+		Input.SetKey(KeyCode.UpArrow, true);
+		Frames.Wait(9);
+		Assert.Contains(log, l => l.Contains("interstitial would appear"));
+		int rewards = 0;
+		AdController.ForceIncentivized(() => rewards++);
+		AdController.ShowInterstitial();
+		Assert.Equal(1, rewards);
+		Assert.Single(log, l => l.Contains("rewarded video would appear"));
+	}
+
+	[Fact]
+	public void BuyingNoAdsStopsEveryAd()
+	{
+		var log = Frames.Fresh();
+		AdController.OnBuyNoAds();
+		var controller = new GameObject("AdController").AddComponent<AdController>();
+		Engine.Step();
+		Assert.Null(controller.GetComponent<AdBase>());
+		AdController.ShowBanner();
+		AdController.ShowInterstitial();
+		AdController.ForceIncentivized(() => Assert.Fail("no reward without ads"));
+		for (int i = 0; i < 4; i++) Assert.False(AdController.ShowIncentivized(() => { }));
+		Assert.Empty(log);
+	}
+
+	[Fact]
+	public void AdMobReportsFailedLoadsAndKeepsTheRewardCallback()
+	{
+		var log = Frames.Fresh();
+		var adMob = new GameObject("Ads").AddComponent<AdMob>();
+		adMob.bannerId = adMob.interstitialId = adMob.rewardedId = "";
+		int failed = 0, rewards = 0;
+		adMob.onBannerFailed = () => failed++;
+		adMob.onInterstitialFailed = () => failed++;
+		adMob.onRewardedFailed = () => failed++;
+		Engine.Step();
+		Assert.Equal(3, failed);
+		adMob.ShowInterstitial();
+		adMob.ShowBanner();
+		adMob.ShowIncentivized(() => rewards++);
+		Assert.Equal(5, failed);
+		adMob.rewardedId = "unit";
+		adMob.ShowIncentivized(() => rewards++);
+		Assert.Equal(0, rewards);
+		adMob.ShowIncentivized(() => rewards++);
+		Assert.Equal(new[] { "[ad] AdMob rewarded video would appear (unit unit)" }, log);
+		Assert.Equal(1, rewards);
+	}
+}
