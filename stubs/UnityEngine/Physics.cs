@@ -53,7 +53,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public float mass = 1;
-		public void AddForce(Vector3 force) => velocity += force / mass;
+		public void AddForce(Vector3 force) => velocity += force / mass * Time.deltaTime;
 	}
 
 	public struct ContactPoint
