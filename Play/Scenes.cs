@@ -187,8 +187,13 @@ public static class Scenes
 			tile.AddComponent<SceneCollider>();
 			Box(tile, 200, 1, 30);
 		}
-		for (int i = 0; i < 4; i++)
-			Obj("Wall " + (i + 1), i < 2 ? 400 * (i * 2 - 1) : 0, 20, i < 2 ? 0 : 400 * (i * 2 - 5)).AddComponent<DestroyObjects>().gameObject.AddComponent<Collider>().size = new Vector3(i < 2 ? 10 : 800, 400, i < 2 ? 800 : 10);
+		// Walls far out, where stray bullets and missiles end.
+		foreach (var (x, z, width) in new[] { (-400f, 0f, 10f), (400f, 0f, 10f), (0f, -400f, 800f), (0f, 400f, 800f) })
+		{
+			var wall = Obj("Wall", x, 20, z);
+			wall.AddComponent<DestroyObjects>();
+			Box(wall, width, 400, 810 - width);
+		}
 
 		var mainCamera = NewCamera("Main Camera", 0, 23, -10, false, 5);
 		var follow = mainCamera.gameObject.AddComponent<SmoothFollow3D>();

@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static Action<string> Log = Console.WriteLine;
 		public const float FrameTime = 1f / 60f;
 		public static int frameCount { get; private set; }
-		public static int sceneCount => scenes.Count;
 
 		/// Forgets every object, scene, timer and setting: a fresh start for a host or a test.
 		public static void Reset()

@@ -52,8 +52,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
-		public void AddForce(Vector3 force) => velocity += force / mass * Time.deltaTime;
+		public void AddForce(Vector3 force) => velocity += force * Time.deltaTime;
 	}
 
 	public struct ContactPoint
@@ -66,13 +65,11 @@ namespace UnityEngine
 		public Collider collider;
 		public ContactPoint[] contacts;
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 		public Transform transform => collider?.transform;
 	}
@@ -99,7 +96,7 @@ namespace UnityEngine
 				Bounds b = c.bounds;
 				float t = b.IntersectRay(origin, dir);
 				if (t > 0 && t <= maxDistance && t < hitInfo.distance)
-					hitInfo = new RaycastHit { collider = c, distance = t, point = origin + dir * t };
+					hitInfo = new RaycastHit { collider = c, distance = t };
 			}
 			return hitInfo.collider != null;
 		}

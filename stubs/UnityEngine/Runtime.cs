@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static void Reset() { time = deltaTime = 0; timeScale = 1; }
 	}
 
-	public enum ScreenOrientation { Portrait, LandscapeLeft, LandscapeRight }
+	public enum ScreenOrientation { Portrait, LandscapeLeft }
 
 	public static class Screen
 	{
@@ -83,13 +83,12 @@ namespace UnityEngine
 		internal static void Reset() { values.Clear(); file = null; }
 	}
 
-	public enum KeyCode { None, Space, Escape, Return, A, D, S, W, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { None, Space, Escape, A, D, W, UpArrow, DownArrow, LeftArrow, RightArrow }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -220,7 +219,7 @@ namespace UnityEngine
 
 	public class GUISkin : Object { }
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	/// Immediate-mode GUI: each OnGUI pass is recorded; a button answers a press inside its rect
 	/// (GUI y counts from the top, Input.mousePosition from the bottom).
