@@ -13,12 +13,13 @@ namespace UnityEngine
 	{
 		internal class Invocation { public MonoBehaviour target; public string method; public float time, repeat; }
 
+		/// The live objects of the scene: Destroy and a scene load take them out.
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(Object obj, float time)> doomed = new List<(Object, float)>();
 		static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
-		static readonly Dictionary<(Type, string, int, Type), MethodInfo> methods = new Dictionary<(Type, string, int, Type), MethodInfo>();
+		static readonly Dictionary<(Type, string, int, Type), (MethodInfo method, bool takesArgs)> methods = new Dictionary<(Type, string, int, Type), (MethodInfo, bool)>();
 		static object pendingLoad;
 		static bool loading;
 
@@ -105,13 +106,11 @@ namespace UnityEngine
 		/// The active solid colliders: what a click's ray can hit.
 		public static IEnumerable<Collider> Colliders() => Active<Collider>().Where(c => c.enabled && !c.isTrigger);
 
-		internal static IEnumerable<GameObject> Live() => objects.Where(g => !g.destroyed);
-
 		internal static IEnumerable<GameObject> Tree(GameObject root) =>
 			new[] { root }.Concat(root.transform.children.SelectMany(c => Tree(c.gameObject)));
 
 		internal static IEnumerable<T> Active<T>() where T : Component =>
-			Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed).ToList();
+			objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
 		static void ForEachBehaviour(string message)
 		{
@@ -204,9 +203,13 @@ namespace UnityEngine
 		{
 			Type type = target.GetType();
 			var key = (type, name, args.Length, args.Length > 0 ? args[0]?.GetType() : null);
-			if (!methods.TryGetValue(key, out MethodInfo method)) methods[key] = method = FindMethod(type, name, args);
-			if (method == null) return false;
-			try { method.Invoke(method.IsStatic ? null : target, method.GetParameters().Length == 0 ? null : args); }
+			if (!methods.TryGetValue(key, out var found))
+			{
+				MethodInfo mi = FindMethod(type, name, args);
+				methods[key] = found = (mi, mi != null && mi.GetParameters().Length > 0);
+			}
+			if (found.method == null) return false;
+			try { found.method.Invoke(found.method.IsStatic ? null : target, found.takesArgs ? args : null); }
 			catch (TargetInvocationException e) { Report(e.InnerException); }
 			return true;
 		}
