@@ -47,7 +47,7 @@ public class AdRuleTests
 		Frames.Click(Frames.Drawn("Start Game"));
 		Input.SetKey(KeyCode.UpArrow, true);
 		Frames.Wait(9);
-		Assert.Contains(log, l => l.Contains("interstitial would appear"));
+		Assert.Single(log, l => l.Contains("interstitial would appear"));
 		int rewards = 0;
 		AdController.ForceIncentivized(() => rewards++);
 		AdController.ShowInterstitial();

@@ -189,7 +189,7 @@ namespace UnityEngine
 			g.transform.parent?.children.Remove(g.transform);
 		}
 
-		/// Sends a message to every MonoBehaviour of g: public, private or static methods, the
+		/// Sends a message to every MonoBehaviour of g: public or private instance methods, the
 		/// overload that fits the arguments. Returns whether any received it.
 		internal static bool Send(GameObject g, string name, object[] args)
 		{
@@ -209,14 +209,14 @@ namespace UnityEngine
 				methods[key] = found = (mi, mi != null && mi.GetParameters().Length > 0);
 			}
 			if (found.method == null) return false;
-			try { found.method.Invoke(found.method.IsStatic ? null : target, found.takesArgs ? args : null); }
+			try { found.method.Invoke(target, found.takesArgs ? args : null); }
 			catch (TargetInvocationException e) { Report(e.InnerException); }
 			return true;
 		}
 
 		static MethodInfo FindMethod(Type type, string name, object[] args)
 		{
-			const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly;
+			const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly;
 			MethodInfo none = null;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (var mi in t.GetMethods(all).Where(mi => mi.Name == name))
