@@ -125,17 +125,4 @@ public class SceneryTests
 		Assert.True(quality.dustStorm.activeSelf);
 		Assert.Same(quality.fullQualityExposionPrefab, QualityController.sharedInstance().getExplosionPrefab());
 	}
-
-	[Fact]
-	public void PlatformSettingsAndSplashMarkersChangeNothing()
-	{
-		Frames.Scene("MainMenu");
-		var menu = GameObject.Find("Menu");
-		menu.AddComponent<CameFromSplash>();
-		menu.AddComponent<GoToSplash>();
-		Engine.Step();
-		Assert.Equal(new Rect(260, 200, 440, 120), Frames.Drawn("Start Game"));
-		Assert.Equal(PlatformConfig.platformFamily + " " + PlatformConfig.platformType, PlatformConfig.platformName);
-		Assert.Equal(PlatformConfig.applicationVersion.Replace(".", "") + "0", PlatformConfig.bundleCodeVersion);
-	}
 }

@@ -38,7 +38,7 @@ namespace UnityEngine
 			Application.Reset(); AudioListener.pause = false; Screen.width = 960; Screen.height = 640;
 		}
 
-		/// Adds a scene to the build order; build lays out its objects with new GameObject().
+		/// Adds a scene to the build order; build lays out its objects with new GameObject(name).
 		public static void AddScene(string name, Action build) => scenes.Add((name, build));
 
 		/// Turns a laid-out object tree into a prefab: kept out of the scene, only instantiated.

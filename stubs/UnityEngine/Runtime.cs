@@ -188,7 +188,7 @@ namespace UnityEngine
 		public static bool pause;
 	}
 
-	public enum LightShadows { None, Hard, Soft }
+	public enum LightShadows { None, Hard }
 
 	public class Light : Behaviour
 	{
@@ -203,7 +203,6 @@ namespace UnityEngine
 	public class GUITexture : Behaviour
 	{
 		public Rect pixelInset;
-		public Texture texture;
 	}
 
 	public class TextMesh : Component
