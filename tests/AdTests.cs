@@ -48,6 +48,14 @@ public class AdRuleTests
 		Input.SetKey(KeyCode.UpArrow, true);
 		Frames.Wait(9);
 		Assert.Single(log, l => l.Contains("interstitial would appear"));
+		// The back button toggles the dead menu off; one delayed restart brings it and the ad back.
+		Frames.Get<MenuPauseController>("Pause Menu").show();
+		Frames.Wait(1);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Single(log, l => l.Contains("interstitial would appear"));
+		Frames.Wait(2.5f);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(2, log.Count(l => l.Contains("interstitial would appear")));
 		int rewards = 0;
 		AdController.ForceIncentivized(() => rewards++);
 		AdController.ShowInterstitial();

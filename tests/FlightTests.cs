@@ -59,6 +59,12 @@ public class FlightTests
 		Frames.Wait(1.5f);
 		Assert.False(enemy);
 		Assert.Equal("XP: 20", Frames.Get<ScoreController>("HUD").labelXPCount.text);
+		// Launched at heading 350, the missile keeps its lock as it turns past 0.
+		enemy = Object.Instantiate(prefab, new Vector3(15, 25, 45), Quaternion.identity);
+		Engine.Step();
+		Object.Instantiate(Player().seeker, new Vector3(0, 25, 0), Quaternion.Euler(0, 350, 0));
+		Frames.Wait(1.5f);
+		Assert.False(enemy);
 		Input.SetKey(KeyCode.Space, true);
 		Frames.Wait(0.5f);
 		Assert.InRange(Frames.Count("Bullet(Clone)"), 18, 20);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -24,7 +25,7 @@ public class PickupTests
 	}
 
 	[Fact]
-	public void SpawnsStopAtTheCapNeverRepeatThriceAndTakeFreeSpots()
+	public async Task SpawnsStopAtTheCapNeverRepeatThriceAndTakeFreeSpots()
 	{
 		Frames.Fresh();
 		var items = new GameObject("Items").AddComponent<ItemSpawnController>();
@@ -39,5 +40,10 @@ public class PickupTests
 		string names = string.Concat(spawned.Select(t => t.name[0]));
 		Assert.DoesNotContain("AAA", names);
 		Assert.DoesNotContain("BBB", names);
+		// Room under the cap but every point taken: nothing spawns, and the walk ends.
+		items.maximumItemNumber = 13;
+		var spawn = Task.Run(items.spawnItem);
+		Assert.Same(spawn, await Task.WhenAny(spawn, Task.Delay(5000)));
+		Assert.Equal(12, Object.FindObjectsOfType<Transform>().Count(t => t.name.EndsWith("(Clone)")));
 	}
 }

@@ -35,7 +35,7 @@ public class HealthDisplay : MonoBehaviour
             altimeter.SetActive(false);
             smoothFollow3D.enabled = false;
             text3dHealth.text = "ARMOR: 0%";
-            Invoke("startAfter1second", 3);
+            if (!IsInvoking("startAfter1second")) Invoke("startAfter1second", 3);
         }
         else text3dHealth.text = "ARMOR: "+health.health+"%";
     }

@@ -110,9 +110,14 @@ public class ItemSpawnController : MonoBehaviour
         }
         int num2 = UnityEngine.Random.Range(0, this.listOfSpawnPoint.Length);
         // Walks forward from the random point, wrapping to 0, until it reaches a point with no
-        // tracked item nearby.
+        // tracked item nearby; when every point is taken, nothing spawns.
+        int checkedPoints = 1;
         while (!this.checkAvailableSpawnPoint(this.listOfSpawnPoint[num2].position))
         {
+            if (checkedPoints++ >= this.listOfSpawnPoint.Length)
+            {
+                return;
+            }
             num2++;
             if (num2 >= this.listOfSpawnPoint.Length)
             {

@@ -61,14 +61,14 @@ public class MissionMenu : MonoBehaviour
 		this.scrollViewWidth = 400.0f;
 		this.scrollViewHeight = 150.0f;
 		this.defaultScreenHeight = 320.0f;
-		// Scale is screen height over 320. For example, a 640-tall screen gives scale 2, so the
-		// 120x60 Back button becomes 240x120.
-		this.scale = (float)Screen.height / this.defaultScreenHeight;
 		this.scrollPosition = Vector2.zero;
 	}
 
 	public virtual void Awake()
 	{
+		// Scale is screen height over 320. For example, a 640-tall screen gives scale 2, so the
+		// 120x60 Back button becomes 240x120.
+		this.scale = (float)Screen.height / this.defaultScreenHeight;
 		this.buttonWidth *= this.scale;
 		this.buttonHeight *= this.scale;
 		this.buttonsOffsetX *= this.scale;

@@ -70,9 +70,9 @@ public class Seeker : MonoBehaviour
 			}
 		}
 		// If the heading has swung more than 90 degrees from launch, the lock is dropped and the
-		// missile flies straight. Euler y wraps, so a launch at 350 now at 10 differs by 340 and
-		// also drops the lock.
-		float num = this.startRotatioY - this.transform.rotation.eulerAngles.y;
+		// missile flies straight. The difference is taken across the wrap, so a launch at 350 now
+		// at 10 differs by 20.
+		float num = Mathf.DeltaAngle(this.transform.rotation.eulerAngles.y, this.startRotatioY);
 		if (!(Mathf.Abs(num) <= 90))
 		{
 			this.targetPlane = null;
