@@ -1,5 +1,6 @@
 // Stand-in for the AdColony ads SDK (namespace AdColony): no server; configured zones load at once,
-// a shown ad is printed as the ad that would appear, and a rewarded one grants its reward.
+// a shown ad is printed as the ad that would appear, and a rewarded one grants its reward unless a
+// test has the viewer skip it.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -36,6 +37,9 @@ namespace AdColony
 #pragma warning restore CS0067
 		public static event Action<string, bool, string, int> OnRewardGranted;
 
+		/// Set by a test: the viewer skips the next rewarded video, so its reward comes without success.
+		public static bool skipNextVideo;
+
 		public static void Configure(string appId, AppOptions options, params string[] zoneIds) => zones.UnionWith(zoneIds);
 
 		/// An ad for a configured zone loads; any other zone fails. Options make it the rewarded kind.
@@ -48,7 +52,8 @@ namespace AdColony
 		public static void ShowAd(InterstitialAd ad)
 		{
 			Engine.Log($"[ad] AdColony {(ad.rewarded ? "rewarded video" : "interstitial")} would appear (zone {ad.ZoneId})");
-			if (ad.rewarded) OnRewardGranted?.Invoke(ad.ZoneId, true, "reward", 1);
+			if (ad.rewarded) OnRewardGranted?.Invoke(ad.ZoneId, !skipNextVideo, "reward", 1);
+			skipNextVideo = false;
 			OnClosed?.Invoke(ad);
 		}
 	}

@@ -100,5 +100,13 @@ public class AdRuleTests
 		adMob.ShowIncentivized(() => rewards++);
 		Assert.Equal(new[] { "[ad] AdMob rewarded video would appear (unit unit)" }, log);
 		Assert.Equal(1, rewards);
+		// An AdColony video that the viewer skips grants nothing; the next one watched does.
+		var adColony = adMob.gameObject.AddComponent<AdCollony>();
+		Engine.Step();
+		AdColony.Ads.skipNextVideo = true;
+		adColony.ShowIncentivized(() => rewards++);
+		Assert.Equal(1, rewards);
+		adColony.ShowIncentivized(() => rewards++);
+		Assert.Equal(2, rewards);
 	}
 }

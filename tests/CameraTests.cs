@@ -61,7 +61,7 @@ public class CameraTests
 	}
 
 	[Fact]
-	public void ChaseTargetSharesItsPlaneAtStart()
+	public void ChaseTargetSharesItsPlaneEveryFrame()
 	{
 		Frames.Fresh();
 		var plane = new GameObject("Plane");
@@ -69,8 +69,10 @@ public class CameraTests
 		plane.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 7);
 		plane.AddComponent<ChaseTarget>();
 		Engine.Step();
-		Assert.Equal(new Vector3(4, 5, 6), ChaseTarget.position);
 		Assert.Equal(new Vector3(0, 0, 7), ChaseTarget.velocity);
+		plane.transform.position = new Vector3(1, 2, 3);
+		Engine.Step();
+		Assert.Equal(plane.transform.position, ChaseTarget.position);
 	}
 
 	[Fact]

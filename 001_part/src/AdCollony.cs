@@ -102,12 +102,12 @@ public class AdCollony : AdBase
             Ads.RequestInterstitialAd(ad.ZoneId, null);
         };
 
-        // The completion delegate is cleared after one call so one watched video grants one
-        // reward.
+        // The completion delegate is called only for a video watched to the end, and cleared
+        // after one call so one watched video grants one reward.
         Ads.OnRewardGranted += (string zoneId, bool success, string name, int amount) => {
             RequestRewardBasedVideo();
 
-            if(onRewardedCompleted != null)
+            if(success && onRewardedCompleted != null)
             {
                 onRewardedCompleted();
                 onRewardedCompleted = null;

@@ -19,16 +19,14 @@ public class ChaseTarget : MonoBehaviour
 		mTrans = transform;
 		mRb = GetComponent<Rigidbody>();
 		// Fills the statics at start so readers never see the defaults.
-		OnLateUpdate();
+		LateUpdate();
 	}
 
-	bool OnLateUpdate()
+	void LateUpdate()
 	{
 		position = mTrans.position;
 		rotation = mTrans.rotation;
 		// Without a Rigidbody, velocity reads as zero.
 		velocity = (mRb != null) ? mRb.velocity : Vector3.zero;
-		
-		return true;
 	}
 }

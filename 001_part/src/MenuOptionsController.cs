@@ -80,9 +80,7 @@ public class MenuOptionsController : MonoBehaviour {
 	void showMenu()
 	{
 		iTween.MoveTo(mainCamera.gameObject, iTween.Hash("x", 6, "y", 9, "z", -27, "time", animationTime,"islocal",true,"easetype",iTween.EaseType.linear));
-        // The rotation's completion also enables touch, so taps can come before every button has
-        // arrived.
-        iTween.RotateTo(mainCamera.gameObject, iTween.Hash("x", 25, "y", 0, "z", 0, "time", animationTime, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "f22DidShow","oncompletetarget",gameObject));
+        iTween.RotateTo(mainCamera.gameObject, iTween.Hash("x", 25, "y", 0, "z", 0, "time", animationTime, "islocal", true, "easetype", iTween.EaseType.linear));
 
 		iTween.MoveTo(labelTitle1, iTween.Hash("x", -0.7893392f, "y", 5.930544f, "z", -2, "time", 0.2f,"islocal",true,"easetype",iTween.EaseType.linear));
 		iTween.MoveTo(labelTitle2, iTween.Hash("x", 1.94173f, "y", 4.334165f, "z", -2, "time", 0.2f,"islocal",true,"easetype",iTween.EaseType.linear));
@@ -295,7 +293,9 @@ public class MenuOptionsController : MonoBehaviour {
 	}
 
 	void f22DidShow(){
-		touchEnabled = true;
+		// Opening the select screen runs this camera move too; a Select or Back tap before it ends
+		// has set nextStatus and started a hide, which keeps touch off.
+		touchEnabled = nextStatus == MenuStatus.selectFighter;
 	}
 	
 	void f17DidShow(){
