@@ -52,8 +52,11 @@ namespace AdColony
 		public static void ShowAd(InterstitialAd ad)
 		{
 			Engine.Log($"[ad] AdColony {(ad.rewarded ? "rewarded video" : "interstitial")} would appear (zone {ad.ZoneId})");
-			if (ad.rewarded) OnRewardGranted?.Invoke(ad.ZoneId, !skipNextVideo, "reward", 1);
-			skipNextVideo = false;
+			if (ad.rewarded)
+			{
+				OnRewardGranted?.Invoke(ad.ZoneId, !skipNextVideo, "reward", 1);
+				skipNextVideo = false;
+			}
 			OnClosed?.Invoke(ad);
 		}
 	}
