@@ -120,8 +120,7 @@ public class AdCollony : AdBase
 
     private void RequestInterstitial()
     {
-        var android = androidInterstitial;
-        AdColony.Ads.RequestInterstitialAd(android, null);
+        AdColony.Ads.RequestInterstitialAd(androidInterstitial, null);
     }
 
     /// <summary>
@@ -141,14 +140,12 @@ public class AdCollony : AdBase
 
     private void RequestRewardBasedVideo()
     {
-        var android = androidRewarded;
-
         AdColony.AdOptions options = new AdColony.AdOptions();
         // Pre- and post-popups are turned off for rewarded videos.
         options.ShowPrePopup = false;
         options.ShowPostPopup = false;
 
-        AdColony.Ads.RequestInterstitialAd(android, options);
+        AdColony.Ads.RequestInterstitialAd(androidRewarded, options);
     }
 
     /// <summary>

@@ -65,7 +65,7 @@ public class AdController : MonoBehaviour {
     /// Banners are hidden even after ads were bought off.
     /// </summary>
     public static void HideBanner() {
-        if ( instance && instance && instance.currentAdNetwork)
+        if (instance && instance.currentAdNetwork)
             instance.currentAdNetwork.HideBanner();
         
     }

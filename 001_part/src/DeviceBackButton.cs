@@ -12,7 +12,7 @@ public class DeviceBackButton : MonoBehaviour {
 	/// </summary>
 	bool blocked = false;
 	
-	void performAcition(){
+	void performAction(){
 		switch(this.action){
 			case Action.exit:
 				Application.Quit();
@@ -31,7 +31,7 @@ public class DeviceBackButton : MonoBehaviour {
 			if (Input.GetKey(KeyCode.Escape) && !blocked)
 			{
 				blocked = true;
-				performAcition();
+				performAction();
 			}else if (!Input.GetKey(KeyCode.Escape))
 			{
 				blocked = false;

@@ -56,29 +56,29 @@ public class Gradient : BaseMeshEffect
                 }
                 break;
             case Type.Horizontal:
-                float leftWidth = vertices[0].position.x;
-                float rightWidth = vertices[0].position.x;
+                float leftX = vertices[0].position.x;
+                float rightX = vertices[0].position.x;
                 float x = 0f;
                 for (int i = count - 1; i >= 1; --i)
                 {
                     x = vertices[i].position.x;
-                    if (x > rightWidth)
+                    if (x > rightX)
                     {
-                        rightWidth = x;
+                        rightX = x;
                     }
-                    else if (x < leftWidth)
+                    else if (x < leftX)
                     {
-                        leftWidth = x;
+                        leftX = x;
                     }
                 }
 
                 // The same as the vertical case, on x, from left to right.
-                var uiWidth = 1f / (rightWidth - leftWidth);
+                var uiWidth = 1f / (rightX - leftX);
                 var vertex1 = new UIVertex();
                 for (int i = 0; i < helper.currentVertCount; i++)
                 {
                     helper.PopulateUIVertex(ref vertex1, i);
-                    vertex1.color = Color32.Lerp(EndColor, StartColor, (vertex1.position.x - leftWidth) * uiWidth - Offset);
+                    vertex1.color = Color32.Lerp(EndColor, StartColor, (vertex1.position.x - leftX) * uiWidth - Offset);
                     helper.SetUIVertex(vertex1, i);
                 }
                 break;
