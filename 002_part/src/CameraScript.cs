@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class CameraScript : MonoBehaviour
 {
-    private Vector3 orignalPosition;
+    private Vector3 originalPosition;
     private float speed;
     private GameObject guiContainer;
 
@@ -15,7 +15,7 @@ public class CameraScript : MonoBehaviour
 
     public virtual void Start()
     {
-        this.orignalPosition = new Vector3(0f, 1.668984f, -12.3f);
+        this.originalPosition = new Vector3(0f, 1.668984f, -12.3f);
         if (this.guiContainer == null)
         {
             this.guiContainer = GameObject.FindGameObjectWithTag("GUI");
@@ -28,10 +28,8 @@ public class CameraScript : MonoBehaviour
         // first frame past it.
         if (transform.position.z <= -12.3f)
         {
-            float num = transform.position.z + this.speed;
             Vector3 vector = transform.position;
-            float num2;
-            vector.z = num2 = num;
+            vector.z += this.speed;
             transform.position = vector;
         }
     }

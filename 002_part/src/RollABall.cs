@@ -18,7 +18,7 @@ public class RollABall : MonoBehaviour
     public virtual void Start()
     {
         // Circumference 2π·r, taking the collider's x half-extent as r; r 0.5 gives about 3.14.
-        this.circ = 6.2831855f * GetComponent<Collider>().bounds.extents.x;
+        this.circ = 2 * Mathf.PI * GetComponent<Collider>().bounds.extents.x;
         this.previousPosition = transform.position;
     }
 

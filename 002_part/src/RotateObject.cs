@@ -18,7 +18,7 @@ public class RotateObject : MonoBehaviour
     {
         // Each enabled axis turns at speed degrees per second; speed 2 with x and y set turns 2
         // degrees per second on each.
-        transform.Rotate((new Vector3((!this.x) ? 0 : 1, (!this.y) ? 0 : 1, (float)((!this.z) ? 0 : 1)) * Time.deltaTime) * this.speed);
+        transform.Rotate((new Vector3((!this.x) ? 0 : 1, (!this.y) ? 0 : 1, (!this.z) ? 0 : 1) * Time.deltaTime) * this.speed);
     }
 
     public virtual void Main()

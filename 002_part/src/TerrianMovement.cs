@@ -7,10 +7,6 @@ public class TerrianMovement : MonoBehaviour
     public GameObject playerPlaneObject;
     public HealthScript health;
 
-    public TerrianMovement()
-    {
-    }
-
     public virtual void Start()
     {
         if (playerPlaneObject == null)
@@ -28,19 +24,15 @@ public class TerrianMovement : MonoBehaviour
             return;
         }
         // Moves 0.1 units per frame, so scroll speed follows the frame rate.
-        float num = transform.position.z - 0.1f;
         Vector3 vector = transform.position;
-        float num2;
-        vector.z = num2 = num;
+        vector.z -= 0.1f;
         transform.position = vector;
-        int num3;
         // Past z -45 the tile jumps back 80 units to z 35 and turns 180 to 199 degrees about Y, so
         // repeats look different.
         if (transform.position.z < -45)
         {
-            num3 = 35;
             Vector3 vector2 = transform.position;
-            vector2.z = num3;
+            vector2.z = 35;
             transform.position = vector2;
             transform.Rotate(0, UnityEngine.Random.Range(180, 200), 0);
         }

@@ -8,7 +8,7 @@ public class enemyPlaneTextureChange : MonoBehaviour
 
     public virtual void Start()
     {
-        ((Component)this).GetComponent<Renderer>().material.mainTexture = texture[Mathf.RoundToInt(UnityEngine.Random.Range(0, texture.Length))];
+        GetComponent<Renderer>().material.mainTexture = texture[Mathf.RoundToInt(UnityEngine.Random.Range(0, texture.Length))];
         // This removes only this component; the object and its texture stay.
         UnityEngine.Object.Destroy(this);
     }
