@@ -8,10 +8,6 @@ public class FollowTransform : MonoBehaviour
     public bool faceForward;
     private Transform thisTransform;
 
-    public FollowTransform()
-    {
-    }
-
     public virtual void Start()
     {
         this.thisTransform = transform;

@@ -67,7 +67,7 @@ public class HealthScript : MonoBehaviour
         // this block runs once for them.
         if (health <= 0)
         {
-            var enemyPlaneAI = gameObject.GetComponent(typeof(EnemyPlaneAI)) as EnemyPlaneAI;
+            var enemyPlaneAI = gameObject.GetComponent<EnemyPlaneAI>();
             var counter = 0;
             if (enemyPlaneAI != null)
             {

@@ -6,10 +6,6 @@ public class Item : MonoBehaviour
 {
 	public GameObject getItemSoundPrefab;
 
-	public Item()
-	{
-	}
-
 	public virtual void OnTriggerEnter( Collider other)
 	{
 		if (other.gameObject.tag == "Player")

@@ -6,10 +6,6 @@ public class ObliqueNear : MonoBehaviour
 {
     public Transform plane;
 
-    public ObliqueNear()
-    {
-    }
-
     /// <summary>
     /// Sets row 2 (indices 2, 6, 10, 14, column-major) to the scaled plane minus row 3, making
     /// clipPlane the near plane; the far plane is skewed as a result.

@@ -7,13 +7,9 @@ using UnityEngine;
 [Serializable]
 public class RadarLimitController : MonoBehaviour
 {
-	public RadarLimitController()
-	{
-	}
-
 	public virtual void OnTriggerEnter( Collider other)
 	{
-		EnemyPlaneAI enemy = (EnemyPlaneAI)other.gameObject.GetComponent(typeof(EnemyPlaneAI));
+		EnemyPlaneAI enemy = other.gameObject.GetComponent<EnemyPlaneAI>();
 		if (enemy == null)
 		{
 			return;
@@ -23,7 +19,7 @@ public class RadarLimitController : MonoBehaviour
 
 	public virtual void OnTriggerExit( Collider other)
 	{
-		EnemyPlaneAI enemy = (EnemyPlaneAI)other.gameObject.GetComponent(typeof(EnemyPlaneAI));
+		EnemyPlaneAI enemy = other.gameObject.GetComponent<EnemyPlaneAI>();
 		if (enemy == null)
 		{
 			return;

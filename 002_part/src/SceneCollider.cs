@@ -3,10 +3,6 @@ using UnityEngine;
 [Serializable]
 public class SceneCollider : MonoBehaviour
 {
-	public SceneCollider()
-	{
-	}
-
 	public virtual void OnCollisionEnter( Collision collision)
 	{
 		// Hitting scenery kills the player outright by setting health below zero. Seekers explode

@@ -15,10 +15,6 @@ public class ScoreController : MonoBehaviour
 
 	private bool scoreSaved;
 
-	public ScoreController()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		ScoreController.instance = this;

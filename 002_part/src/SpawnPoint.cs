@@ -10,10 +10,6 @@ public class SpawnPoint : MonoBehaviour
     public GameObject[] listOfEnemyPrefab;
     public Transform[] listOfPoints;
 
-    public SpawnPoint()
-    {
-    }
-
     public virtual void Start()
     {
         foreach (Transform component in this.listOfPoints)

@@ -12,10 +12,6 @@ public class SpawnPointController : MonoBehaviour
     [NonSerialized]
     private static SpawnPointController instance;
 
-    public SpawnPointController()
-    {
-    }
-
     public virtual void Awake()
     {
         instance = this;

@@ -9,10 +9,6 @@ public class Speedometer : MonoBehaviour
     public float[] listOfMaxSpeed;
     private int fighterIndex;
 
-    public Speedometer()
-    {
-    }
-
     public virtual void Start()
     {
         // The stored fighter index selects from listOfMaxSpeed, so it must be below that array's

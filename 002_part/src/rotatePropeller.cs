@@ -5,10 +5,6 @@ public class rotatePropeller : MonoBehaviour
 {
 	public Vector3 rotateSpeed;
 
-	public rotatePropeller()
-	{
-	}
-
 	public virtual void Start()
 	{
 	}
