@@ -92,7 +92,7 @@ public class FlightTests
 		player.OnButtonMissileClicked();
 		Frames.Wait(0.5f);
 		Assert.Equal(0, Frames.Count("Missile(Clone)"));
-		player.setMissibleCount(2);
+		player.setMissileCount(2);
 		Engine.Step();
 		var first = Object.FindObjectsOfType<Seeker>().Single();
 		Assert.Equal(player.listMissileSpawnPoint[1].position.x, first.transform.position.x, 1);

@@ -24,7 +24,7 @@ public class Item : MonoBehaviour
 				if (this.tag == "ItemMissile")
 				{
 					ItemSpawnController.sharedInstance().removeItem(this.gameObject);
-					PlayerPlaneControl.sharedInstance().setMissibleCount(5);
+					PlayerPlaneControl.sharedInstance().setMissileCount(5);
 					UnityEngine.Object.Destroy(UnityEngine.Object.Instantiate(this.getItemSoundPrefab, this.transform.position, Quaternion.identity), 5);
 				}
 			}

@@ -81,9 +81,9 @@ public class PlayerPlaneControl : MonoBehaviour
 
 	private int machinegunFingerId;
 
-	private bool missileSide;
+	private bool missileRequested;
 
-	private bool bulletSide;
+	private bool machineGunHeld;
 
 	private int missileSpawnPointIndex;
 
@@ -121,14 +121,14 @@ public class PlayerPlaneControl : MonoBehaviour
 		GameObject.Find("AdController").SendMessage("ShowBanner");
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		this.origem = GameObject.Find("Origem");
-		int num = PlayerPrefs.GetInt("currentFighter");
+		int currentFighter = PlayerPrefs.GetInt("currentFighter");
 		// currentFighter indexes listOfFighters, and reads as 0 when the key was never saved. A
 		// stored value past the array end throws here.
-		PlayerPlaneControl.fighter = this.listOfFighters[(int)num];
+		PlayerPlaneControl.fighter = this.listOfFighters[currentFighter];
 		PlayerPlaneControl.fighter.SetActive(true);
 	}
 
-	public virtual void setMissibleCount( int missileNumber)
+	public virtual void setMissileCount( int missileNumber)
 	{
 		this.missileCount += missileNumber;
 		this.missileCountLabel.text = RuntimeServices.op_Addition("Missile: ", this.missileCount);
@@ -137,8 +137,8 @@ public class PlayerPlaneControl : MonoBehaviour
 	public virtual void setArmorCount( int damageCount)
 	{
 		// Armor is capped at 100. A negative value lowers health with no floor applied here.
-		this.healthScript.health = (int)this.healthScript.health + (int)damageCount;
-		if ((int)this.healthScript.health > 100)
+		this.healthScript.health = this.healthScript.health + damageCount;
+		if (this.healthScript.health > 100)
 		{
 			this.healthScript.health = 100;
 		}
@@ -147,7 +147,6 @@ public class PlayerPlaneControl : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		PlayerPlaneControl.playerTransform = this.transform;
 		if (Application.isMobilePlatform)
 		{
@@ -158,7 +157,7 @@ public class PlayerPlaneControl : MonoBehaviour
 			{
 				// Input ramps at movementSpeed per second. With the default 0.01, reaching the 0.5
 				// limit takes 50 s.
-				this.movementLeftRight -= this.movementSpeed * (float)Time.deltaTime;
+				this.movementLeftRight -= this.movementSpeed * Time.deltaTime;
 				if (!(this.movementLeftRight >= -0.5f))
 				{
 					this.movementLeftRight = -0.5f;
@@ -168,7 +167,7 @@ public class PlayerPlaneControl : MonoBehaviour
 			{
 				if (!(CustomJoystick.position.x >= 0))
 				{
-					this.movementLeftRight += this.movementSpeed * (float)Time.deltaTime;
+					this.movementLeftRight += this.movementSpeed * Time.deltaTime;
 					if (!(this.movementLeftRight <= 0.5f))
 					{
 						this.movementLeftRight = 0.5f;
@@ -181,7 +180,7 @@ public class PlayerPlaneControl : MonoBehaviour
 			}
 			if (!(CustomJoystick.position.y <= 0))
 			{
-				this.movementUpDown += this.movementSpeed * (float)Time.deltaTime;
+				this.movementUpDown += this.movementSpeed * Time.deltaTime;
 				if (!(this.movementUpDown <= 1.5f))
 				{
 					this.movementUpDown = 1.5f;
@@ -191,7 +190,7 @@ public class PlayerPlaneControl : MonoBehaviour
 			{
 				if (!(CustomJoystick.position.y >= 0))
 				{
-					this.movementUpDown -= this.movementSpeed * (float)Time.deltaTime;
+					this.movementUpDown -= this.movementSpeed * Time.deltaTime;
 					if (!(this.movementUpDown >= -1.5f))
 					{
 						this.movementUpDown = -1.5f;
@@ -207,7 +206,7 @@ public class PlayerPlaneControl : MonoBehaviour
 		{
 			if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey(KeyCode.A))
 			{
-				this.movementLeftRight += this.movementSpeed * (float)Time.deltaTime;
+				this.movementLeftRight += this.movementSpeed * Time.deltaTime;
 				if (!(this.movementLeftRight <= 0.5f))
 				{
 					this.movementLeftRight = 0.5f;
@@ -217,7 +216,7 @@ public class PlayerPlaneControl : MonoBehaviour
 			{
 				if (Input.GetKey(KeyCode.RightArrow) || Input.GetKey(KeyCode.D))
 				{
-					this.movementLeftRight -= this.movementSpeed * (float)Time.deltaTime;
+					this.movementLeftRight -= this.movementSpeed * Time.deltaTime;
 					if (!(this.movementLeftRight >= -0.5f))
 					{
 						this.movementLeftRight = -0.5f;
@@ -232,11 +231,11 @@ public class PlayerPlaneControl : MonoBehaviour
 			// limits it stops.
 			if (this.movementLeftRight == 0 || !(this.movementLeftRight <= -0.5f) && !(this.movementLeftRight >= 0.5f))
 			{
-				this.transform.Rotate(Vector3.forward * (float)this.movementLeftRight * (float)Time.deltaTime * (float)this.speedRotation);
+				this.transform.Rotate(Vector3.forward * this.movementLeftRight * Time.deltaTime * this.speedRotation);
 			}
 			if (Input.GetKey(KeyCode.UpArrow))
 			{
-				this.movementUpDown += this.movementSpeed * (float)Time.deltaTime;
+				this.movementUpDown += this.movementSpeed * Time.deltaTime;
 				if (!(this.movementUpDown <= 1.5f))
 				{
 					this.movementUpDown = 1.5f;
@@ -246,7 +245,7 @@ public class PlayerPlaneControl : MonoBehaviour
 			{
 				if (Input.GetKey(KeyCode.DownArrow))
 				{
-					this.movementUpDown -= this.movementSpeed * (float)Time.deltaTime;
+					this.movementUpDown -= this.movementSpeed * Time.deltaTime;
 					if (!(this.movementUpDown >= -1.5f))
 					{
 						this.movementUpDown = -1.5f;
@@ -257,37 +256,37 @@ public class PlayerPlaneControl : MonoBehaviour
 					this.movementUpDown = 0;
 				}
 			}
-			if (this.isMouse == flag)
+			if (this.isMouse)
 			{
 				// Mouse mode replaces the keyboard roll: screen x maps to -0.5 at the left edge
 				// and +0.5 at the right.
-				this.movementLeftRight = Input.mousePosition.x / (float)Screen.width - 0.5f;
+				this.movementLeftRight = Input.mousePosition.x / Screen.width - 0.5f;
 			}
 			// isMouse is cleared after this frame's mouse read, so the mouse still steers for one
 			// frame.
-			if (this.isMobile == flag)
+			if (this.isMobile)
 			{
 				this.isMouse = false;
 			}
 		}
 		// Eases the model's raw quaternion z component toward the input plus ±0.015 jitter, over
 		// 0.2 s.
-		float num = (float)Mathf.SmoothDampAngle((float)this.model.transform.localRotation.z, (float)this.movementLeftRight + (float)UnityEngine.Random.Range(-0.015f, 0.015f), ref this.smoothVelocity, 0.2f);
-		this.model.transform.localRotation = new Quaternion(this.model.transform.localRotation.x, this.model.transform.localRotation.y, num, this.model.transform.localRotation.w);
+		float modelRollZ = Mathf.SmoothDampAngle(this.model.transform.localRotation.z, this.movementLeftRight + UnityEngine.Random.Range(-0.015f, 0.015f), ref this.smoothVelocity, 0.2f);
+		this.model.transform.localRotation = new Quaternion(this.model.transform.localRotation.x, this.model.transform.localRotation.y, modelRollZ, this.model.transform.localRotation.w);
 		if (this.movementLeftRight != 0)
 		{
 			// Positive input lowers yaw. For example, turnLeftRightSpeed 60 at input 0.5 turns 30
 			// degrees per second.
-			float num2 = this.transform.rotation.eulerAngles.y - (float)this.turnLeftRightSpeed * (float)this.movementLeftRight * (float)Time.deltaTime;
+			float yaw = this.transform.rotation.eulerAngles.y - this.turnLeftRightSpeed * this.movementLeftRight * Time.deltaTime;
 			Quaternion quaternion = this.transform.rotation;
 			Vector3 eulerAngles = quaternion.eulerAngles;
-			eulerAngles.y = num2;
+			eulerAngles.y = yaw;
 			quaternion.eulerAngles = eulerAngles;
 			this.transform.rotation = quaternion;
 		}
 		if (this.movementUpDown != 0)
 		{
-			this.transform.Rotate(this.moveUpDownSpeed * (float)this.movementUpDown * (float)Time.deltaTime, (float)0, (float)0);
+			this.transform.Rotate(this.moveUpDownSpeed * this.movementUpDown * Time.deltaTime, 0, 0);
 		}
 		// With no input, iTween levels the roll to 0 over 0.2 s. Any input stops the tween so it
 		// does not fight manual rotation.
@@ -295,12 +294,11 @@ public class PlayerPlaneControl : MonoBehaviour
 		{
 			if (this.transform.rotation.eulerAngles.z != 0)
 			{
-				GameObject planeObject = this.gameObject;
 				Hash rotateArgs = new Hash();
 				rotateArgs.Add("z", 0);
 				rotateArgs.Add("time", 0.2f);
 				rotateArgs.Add("easetype", iTween.EaseType.linear);
-				iTween.RotateTo(planeObject, rotateArgs);
+				iTween.RotateTo(this.gameObject, rotateArgs);
 			}
 		}
 		else
@@ -319,27 +317,26 @@ public class PlayerPlaneControl : MonoBehaviour
 	public virtual void OnButtonMissileClicked()
 	{
 		// A one-shot request. It stays set until a missile actually launches.
-		this.missileSide = true;
+		this.missileRequested = true;
 	}
 
 	public virtual void OnButtonMachineGunDown()
 	{
-		this.bulletSide = true;
+		this.machineGunHeld = true;
 	}
 
 	public virtual void OnButtonMachineGunUp()
 	{
-		this.bulletSide = false;
+		this.machineGunHeld = false;
 	}
 
 	public virtual void shoot()
 	{
-		bool flag = true;
-		if (Input.GetKey(KeyCode.Space) || this.bulletSide == flag)
+		if (Input.GetKey(KeyCode.Space) || this.machineGunHeld)
 		{
-			float num = Time.time - this.startShootingTime;
+			float sinceLastVolley = Time.time - this.startShootingTime;
 			// Fires only when more than bulletWaitTime has passed since the last volley.
-			if (!((float)this.bulletWaitTime >= num))
+			if (!(this.bulletWaitTime >= sinceLastVolley))
 			{
 				if (!this.shootaudio.isPlaying)
 				{
@@ -355,15 +352,15 @@ public class PlayerPlaneControl : MonoBehaviour
 			// Pausing rather than stopping lets the gun sound resume mid-clip.
 			this.shootaudio.Pause();
 		}
-		if (Input.GetKey(KeyCode.W) || this.missileSide == flag)
+		if (Input.GetKey(KeyCode.W) || this.missileRequested)
 		{
 			if (this.missileCount > 0)
 			{
 				// A request made during the cooldown or with no missiles stays pending, and fires
 				// once both allow.
-				if ((float)PlayerPlaneControl.seekerLaunchTime == -1)
+				if (PlayerPlaneControl.seekerLaunchTime == -1)
 				{
-					this.missileSide = false;
+					this.missileRequested = false;
 					// The index advances before use, so launches cycle through the spawn points
 					// starting from index 1.
 					this.missileSpawnPointIndex++;
@@ -371,18 +368,18 @@ public class PlayerPlaneControl : MonoBehaviour
 					{
 						this.missileSpawnPointIndex = 0;
 					}
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.seeker, this.listMissileSpawnPoint[this.missileSpawnPointIndex].position, this.transform.rotation);
-					PlayerPlaneControl.seekerLaunchTime = (float)Time.time;
-					this.setMissibleCount(-1);
+					UnityEngine.Object.Instantiate(this.seeker, this.listMissileSpawnPoint[this.missileSpawnPointIndex].position, this.transform.rotation);
+					PlayerPlaneControl.seekerLaunchTime = Time.time;
+					this.setMissileCount(-1);
 				}
 			}
 		}
 		// A value of -1 means no cooldown is running.
-		if ((float)PlayerPlaneControl.seekerLaunchTime <= 0)
+		if (PlayerPlaneControl.seekerLaunchTime <= 0)
 		{
 			return;
 		}
-		if (!(Time.time - PlayerPlaneControl.seekerLaunchTime <= (float)this.seekerWaitTime))
+		if (!(Time.time - PlayerPlaneControl.seekerLaunchTime <= this.seekerWaitTime))
 		{
 			PlayerPlaneControl.seekerLaunchTime = -1;
 		}
