@@ -17,9 +17,9 @@ public class HUDController : MonoBehaviour
         // On screens taller than 320 the width is fixed at 350 pixels and is not multiplied by the
         // scale.
         if(Screen.height > defaultScreenHeight){
-            var backgroundX = 350;
+            var backgroundWidth = 350;
             var rect = backbroundHUD.pixelInset;
-            rect.width = backgroundX;
+            rect.width = backgroundWidth;
             backbroundHUD.pixelInset = rect;
         }
         // Only the x offset is scaled. The height is left as authored in the inspector.

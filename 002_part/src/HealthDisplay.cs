@@ -35,12 +35,12 @@ public class HealthDisplay : MonoBehaviour
             altimeter.SetActive(false);
             smoothFollow3D.enabled = false;
             text3dHealth.text = "ARMOR: 0%";
-            if (!IsInvoking("startAfter1second")) Invoke("startAfter1second", 3);
+            if (!IsInvoking("showDeadMenu")) Invoke("showDeadMenu", 3);
         }
         else text3dHealth.text = "ARMOR: "+health.health+"%";
     }
 
-    public virtual void startAfter1second()
+    public virtual void showDeadMenu()
     {
         var obj = GameObject.Find("AdController");
         obj.SendMessage("ShowInterstitial");

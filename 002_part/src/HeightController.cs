@@ -15,7 +15,7 @@ public class HeightController : MonoBehaviour
         // than that counts as too low.
         targetPoint = new Vector3(transform.position.x, transform.position.y-minimalHeight, transform.position.z);
         RaycastHit hit = new RaycastHit();
-        if(Physics.Linecast(transform.position, targetPoint, out hit, (int)layerMask)){
+        if(Physics.Linecast(transform.position, targetPoint, out hit, layerMask)){
             if (hit.distance < minimalHeight){
                 // Setting health to -1 rather than applying damage makes the player's death
                 // immediate.

@@ -40,9 +40,9 @@ public class ItemSpawnController : MonoBehaviour
 
     public virtual void Start()
     {
-        foreach (Transform component in this.listOfSpawnPoint)
+        foreach (Transform spawnPoint in this.listOfSpawnPoint)
         {
-            component.gameObject.GetComponent<Renderer>().enabled = false;
+            spawnPoint.gameObject.GetComponent<Renderer>().enabled = false;
         }
         // This first item is not pushed into arrayOfItems, so it counts neither toward the cap nor
         // in the free-spot check.
@@ -108,23 +108,23 @@ public class ItemSpawnController : MonoBehaviour
             this.lastItem = index;
             this.repeatItemCount = 1;
         }
-        int num2 = UnityEngine.Random.Range(0, this.listOfSpawnPoint.Length);
+        int spawnPointIndex = UnityEngine.Random.Range(0, this.listOfSpawnPoint.Length);
         // Walks forward from the random point, wrapping to 0, until it reaches a point with no
         // tracked item nearby; when every point is taken, nothing spawns.
         int checkedPoints = 1;
-        while (!this.checkAvailableSpawnPoint(this.listOfSpawnPoint[num2].position))
+        while (!this.checkAvailableSpawnPoint(this.listOfSpawnPoint[spawnPointIndex].position))
         {
             if (checkedPoints++ >= this.listOfSpawnPoint.Length)
             {
                 return;
             }
-            num2++;
-            if (num2 >= this.listOfSpawnPoint.Length)
+            spawnPointIndex++;
+            if (spawnPointIndex >= this.listOfSpawnPoint.Length)
             {
-                num2 = 0;
+                spawnPointIndex = 0;
             }
         }
-        this.arrayOfItems.Push(UnityEngine.Object.Instantiate(this.listOfItems[index], this.listOfSpawnPoint[num2].position, Quaternion.identity));
+        this.arrayOfItems.Push(UnityEngine.Object.Instantiate(this.listOfItems[index], this.listOfSpawnPoint[spawnPointIndex].position, Quaternion.identity));
     }
 
     public virtual void Main()

@@ -69,14 +69,13 @@ public class MainMenu : MonoBehaviour
     }
     public virtual void OnGUI()
     {
-        var loading = true;
         GUI.skin = defaultSkin;
         
         // The texture is drawn first every GUI pass so the buttons render on top of it.
         GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), menuTexture, ScaleMode.StretchToFill, true, 0);
         // After Start Game is pressed, the next GUI pass draws a full-screen "Loading Game..."
         // button and then loads level 1. That pass lets the text appear before the load starts.
-        if(displayLoading == loading){
+        if(displayLoading){
             if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height), "Loading Game...")){ }
             // This call runs on every OnGUI pass while displayLoading is true, whether or not the
             // button is clicked.

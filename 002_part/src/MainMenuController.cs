@@ -185,11 +185,11 @@ public class MainMenuController : MonoBehaviour
     }
     public virtual void startRace()
     {
-        var currenntMission = PlayerPrefs.GetInt("CurrentTrack");
+        var currentTrack = PlayerPrefs.GetInt("CurrentTrack");
         // A missing key reads as 0, so the track falls back to 1.
-        if (currenntMission <= 0)
+        if (currentTrack <= 0)
         {
-            currenntMission = 1;
+            currentTrack = 1;
         }
     }
     public virtual void resetPoints(string key)

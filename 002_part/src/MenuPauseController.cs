@@ -80,7 +80,7 @@ public class MenuPauseController : MonoBehaviour
                 buttonRestart.gameObject.SetActive(true);
                 buttonMainMenu.gameObject.SetActive(true);
             }
-            background.gameObject.SetActive(true);
+            background.SetActive(true);
             visible = true;
             // Freezing time stops gameplay Update logic that depends on timeScale. This script's
             // own Update still runs and reads taps.
@@ -98,7 +98,7 @@ public class MenuPauseController : MonoBehaviour
         buttonResume.gameObject.SetActive(false);
         buttonRestart.gameObject.SetActive(false);
         buttonMainMenu.gameObject.SetActive(false);
-        background.gameObject.SetActive(false);
+        background.SetActive(false);
         visible = false;
     }
 

@@ -77,7 +77,7 @@ public class QualityController : MonoBehaviour
 		}
 		else
 		{
-			this.timeleft = (float)this.updateInterval;
+			this.timeleft = this.updateInterval;
 		}
 	}
 
@@ -88,25 +88,24 @@ public class QualityController : MonoBehaviour
 
 	public virtual void Update1()
 	{
-		bool flag = true;
-		this.timeleft -= (float)Time.deltaTime;
+		this.timeleft -= Time.deltaTime;
 		// Summing 1/deltaTime per frame and averaging gives frames per second. For example, 15
 		// frames at 1/30 s give 450 / 15 = 30.
-		this.accum += (float)Time.timeScale / (float)Time.deltaTime;
+		this.accum += Time.timeScale / Time.deltaTime;
 		this.frames++;
-		if (!((float)this.timeleft > 0))
+		if (!(this.timeleft > 0))
 		{
-			this.frameRate = (float)((float)this.accum / (float)this.frames);
+			this.frameRate = this.accum / this.frames;
 			// For example, 20 fps gives 30 / 20 = 1.5.
-			this.factorFrameRate = (float)((float)this.baseFrameRate / (float)this.frameRate);
+			this.factorFrameRate = this.baseFrameRate / this.frameRate;
 			if (this.show)
 			{
-				this.GetComponent<GUIText>().text = RuntimeServices.op_Addition("FrameRate = ", ((float)this.frameRate).ToString("f2"));
+				this.GetComponent<GUIText>().text = RuntimeServices.op_Addition("FrameRate = ", this.frameRate.ToString("f2"));
 			}
-			this.timeleft = (float)this.updateInterval;
+			this.timeleft = this.updateInterval;
 			this.accum = 0;
 			this.frames = 0;
-			this.frameRateIsOk = !((float)this.frameRate < (float)this.minimumFrameRate);
+			this.frameRateIsOk = !(this.frameRate < this.minimumFrameRate);
 			// count is the number of consecutive windows with the same status. It restarts
 			// whenever the status flips.
 			if (this.lastFrameRateStatus != this.frameRateIsOk)
@@ -118,12 +117,12 @@ public class QualityController : MonoBehaviour
 			{
 				this.count++;
 			}
-			if (this.fullQuality == flag)
+			if (this.fullQuality)
 			{
 				// Quality drops only after minimumStandTime / updateInterval windows in a row,
 				// which is 5 / 0.5 = 10 windows, about 5 s. Restoring needs the same number of
 				// good windows.
-				if (!this.frameRateIsOk && this.directionalLight.shadows == LightShadows.Hard && !((float)this.count < (float)((float)this.minimumStandTime / (float)this.updateInterval)))
+				if (!this.frameRateIsOk && this.directionalLight.shadows == LightShadows.Hard && !(this.count < this.minimumStandTime / this.updateInterval))
 				{
 					this.fullQuality = false;
 					this.count = 0;
@@ -132,7 +131,7 @@ public class QualityController : MonoBehaviour
 				}
 				return;
 			}
-			if (this.frameRateIsOk && this.directionalLight.shadows != LightShadows.Hard && !((float)this.count < (float)((float)this.minimumStandTime / (float)this.updateInterval)))
+			if (this.frameRateIsOk && this.directionalLight.shadows != LightShadows.Hard && !(this.count < this.minimumStandTime / this.updateInterval))
 			{
 				this.fullQuality = true;
 				this.count = 0;

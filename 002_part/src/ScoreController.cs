@@ -31,20 +31,20 @@ public class ScoreController : MonoBehaviour
 
 	public virtual void checkAchievements()
 	{
-		int num = PlayerPrefs.GetInt("helicopterCount");
-		if (num >= (int)40)
+		int count = PlayerPrefs.GetInt("helicopterCount");
+		if (count >= 40)
 		{
 		}
-		num = PlayerPrefs.GetInt("f117Count");
-		if (num >= (int)40)
+		count = PlayerPrefs.GetInt("f117Count");
+		if (count >= 40)
 		{
 		}
-		num = PlayerPrefs.GetInt("s37Count");
-		if (num >= (int)40)
+		count = PlayerPrefs.GetInt("s37Count");
+		if (count >= 40)
 		{
 		}
-		num = PlayerPrefs.GetInt("f17Count");
-		if (num >= (int)40)
+		count = PlayerPrefs.GetInt("f17Count");
+		if (count >= 40)
 		{
 		}
 	}
@@ -63,10 +63,10 @@ public class ScoreController : MonoBehaviour
 	{
 		this.xpCount += newXP;
 		this.labelXPCount.text = RuntimeServices.op_Addition("XP: ", this.xpCount);
-		int num = PlayerPrefs.GetInt("bestXpCount");
+		int bestXpCount = PlayerPrefs.GetInt("bestXpCount");
 		// The best score is saved as soon as the running total passes it, not only at the end of a
 		// run.
-		if (this.xpCount > num)
+		if (this.xpCount > bestXpCount)
 		{
 			PlayerPrefs.SetInt("bestXpCount", this.xpCount);
 		}

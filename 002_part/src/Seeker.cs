@@ -15,7 +15,7 @@ public class Seeker : MonoBehaviour
 
 	public bool seekForEnemy;
 
-	private float startRotatioY;
+	private float startRotationY;
 
 	private GameObject target;
 
@@ -30,8 +30,8 @@ public class Seeker : MonoBehaviour
 
 	public virtual void Start()
 	{
-		UnityEngine.Object.Destroy(this.gameObject, (float)this.lifetime);
-		this.startRotatioY = this.transform.rotation.eulerAngles.y;
+		UnityEngine.Object.Destroy(this.gameObject, this.lifetime);
+		this.startRotationY = this.transform.rotation.eulerAngles.y;
 		// The target is the reticle's choice at launch. The lock is applied 0.05 s later.
 		this.target = ReticleController.sharedInstance().getTarget();
 		this.Invoke("enableLockOnTarget", 0.05f);
@@ -59,7 +59,7 @@ public class Seeker : MonoBehaviour
 				Quaternion quaternion = Quaternion.LookRotation(this.targetPlane.transform.position - this.transform.position);
 				// Enemy-seeking missiles turn gradually, with a slerp factor of deltaTime times
 				// lookingSpeed. Player-seeking missiles snap with LookAt.
-				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, quaternion, Time.deltaTime * (float)this.lookingSpeed);
+				this.transform.rotation = Quaternion.Slerp(this.transform.rotation, quaternion, Time.deltaTime * this.lookingSpeed);
 			}
 			else
 			{
@@ -72,12 +72,12 @@ public class Seeker : MonoBehaviour
 		// If the heading has swung more than 90 degrees from launch, the lock is dropped and the
 		// missile flies straight. The difference is taken across the wrap, so a launch at 350 now
 		// at 10 differs by 20.
-		float num = Mathf.DeltaAngle(this.transform.rotation.eulerAngles.y, this.startRotatioY);
-		if (!(Mathf.Abs(num) <= 90))
+		float headingChange = Mathf.DeltaAngle(this.transform.rotation.eulerAngles.y, this.startRotationY);
+		if (!(Mathf.Abs(headingChange) <= 90))
 		{
 			this.targetPlane = null;
 		}
-		this.transform.position = this.transform.position + this.transform.forward * (float)this.speed * (float)Time.deltaTime;
+		this.transform.position = this.transform.position + this.transform.forward * this.speed * Time.deltaTime;
 	}
 
 	public virtual void SelfDestroy()

@@ -12,9 +12,9 @@ public class SpawnPoint : MonoBehaviour
 
     public virtual void Start()
     {
-        foreach (Transform component in this.listOfPoints)
+        foreach (Transform point in this.listOfPoints)
         {
-            component.gameObject.GetComponent<Renderer>().enabled = false;
+            point.gameObject.GetComponent<Renderer>().enabled = false;
         }
     }
 
@@ -24,14 +24,14 @@ public class SpawnPoint : MonoBehaviour
         // count 9 and three points gives 12.
         if (SpawnPointController.sharedInstance().canCreateEnemy())
         {
-            foreach (Transform transform in this.listOfPoints)
+            foreach (Transform point in this.listOfPoints)
             {
                 SpawnPointController.sharedInstance().addEnemy();
                 int index = UnityEngine.Random.Range(0, this.listOfEnemyPrefab.Length);
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.listOfEnemyPrefab[index], transform.position, transform.rotation);
-                gameObject.transform.position = gameObject.transform.position + new Vector3(UnityEngine.Random.Range(-0.1f, 0.1f), 0, 0);
+                GameObject enemy = UnityEngine.Object.Instantiate(this.listOfEnemyPrefab[index], point.position, point.rotation);
+                enemy.transform.position = enemy.transform.position + new Vector3(UnityEngine.Random.Range(-0.1f, 0.1f), 0, 0);
                 // These are int arguments, so the offset is a whole number from -2 to 1.
-                gameObject.transform.position = gameObject.transform.position + new Vector3(UnityEngine.Random.Range(-2, 2), 0, 0);
+                enemy.transform.position = enemy.transform.position + new Vector3(UnityEngine.Random.Range(-2, 2), 0, 0);
             }
         }
     }

@@ -19,8 +19,8 @@ public class Speedometer : MonoBehaviour
     public virtual void Update()
     {
         // Truncated to an int; max speed 300 at speed 5 reads 150 km/h.
-        int num = (int)((this.listOfMaxSpeed[this.fighterIndex] * this.fighterController.speed) / 10.0f);
-        this.textMesh.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Speed: ", num), " km/h");
+        int speed = (int)((this.listOfMaxSpeed[this.fighterIndex] * this.fighterController.speed) / 10.0f);
+        this.textMesh.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Speed: ", speed), " km/h");
     }
 
     public virtual void Main()
