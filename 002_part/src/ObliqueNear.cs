@@ -12,12 +12,12 @@ public class ObliqueNear : MonoBehaviour
     /// </summary>
     public virtual Matrix4x4 CalculateObliqueMatrix(Matrix4x4 projection, Vector4 clipPlane)
     {
-        Vector4 vector = projection.inverse * new Vector4(Mathf.Sign(clipPlane.x), Mathf.Sign(clipPlane.y), 1.0f, 1.0f);
-        Vector4 vector2 = clipPlane * (2.0f / Vector4.Dot(clipPlane, vector));
-        projection[2] = vector2.x - projection[3];
-        projection[6] = vector2.y - projection[7];
-        projection[10] = vector2.z - projection[11];
-        projection[14] = vector2.w - projection[15];
+        Vector4 corner = projection.inverse * new Vector4(Mathf.Sign(clipPlane.x), Mathf.Sign(clipPlane.y), 1.0f, 1.0f);
+        Vector4 scaledPlane = clipPlane * (2.0f / Vector4.Dot(clipPlane, corner));
+        projection[2] = scaledPlane.x - projection[3];
+        projection[6] = scaledPlane.y - projection[7];
+        projection[10] = scaledPlane.z - projection[11];
+        projection[14] = scaledPlane.w - projection[15];
         return projection;
     }
 
@@ -27,11 +27,11 @@ public class ObliqueNear : MonoBehaviour
         Matrix4x4 worldToCameraMatrix = GetComponent<Camera>().worldToCameraMatrix;
         // Camera-space plane through plane.position with a world-down normal, so geometry above
         // that plane is clipped.
-        Vector3 item = worldToCameraMatrix.MultiplyPoint(this.plane.position);
-        Vector3 vector2 = worldToCameraMatrix.MultiplyVector(-Vector3.up);
-        vector2.Normalize();
-        Vector4 clipPlane = vector2;
-        clipPlane.w = -Vector3.Dot(vector2, item);
+        Vector3 planePosition = worldToCameraMatrix.MultiplyPoint(this.plane.position);
+        Vector3 planeNormal = worldToCameraMatrix.MultiplyVector(-Vector3.up);
+        planeNormal.Normalize();
+        Vector4 clipPlane = planeNormal;
+        clipPlane.w = -Vector3.Dot(planeNormal, planePosition);
         GetComponent<Camera>().projectionMatrix = this.CalculateObliqueMatrix(projectionMatrix, clipPlane);
     }
 
