@@ -27,7 +27,7 @@ public class MainMenuController : MonoBehaviour
             {"x", -3.25f},
             {"y", 7.25f},
             {"z", 9},
-            {"time", 0.200000f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear}
         });
@@ -35,7 +35,7 @@ public class MainMenuController : MonoBehaviour
             {"x", 4},
             {"y", 4.5f},
             {"z", 9},
-            {"time", 0.200000f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear}
         });
@@ -43,8 +43,8 @@ public class MainMenuController : MonoBehaviour
             {"x", 0},
             {"y", 0.5f},
             {"z", 9},
-            {"delay", 0.200000f},
-            {"time", 0.200000f},
+            {"delay", 0.2f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear}
         });
@@ -52,8 +52,8 @@ public class MainMenuController : MonoBehaviour
             {"x", 0},
             {"y", -1.5f},
             {"z", 9},
-            {"delay", 0.300000f},
-            {"time", 0.200000f},
+            {"delay", 0.3f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear}
         });
@@ -61,8 +61,8 @@ public class MainMenuController : MonoBehaviour
             {"x", 0},
             {"y", -3.5f},
             {"z", 9},
-            {"delay", 0.400000f},
-            {"time", 0.200000f},
+            {"delay", 0.4f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear},
             {"oncomplete", "menuDidShow"},
@@ -85,7 +85,7 @@ public class MainMenuController : MonoBehaviour
             {"x", -30},
             {"y", 7.25f},
             {"z", 9},
-            {"time", 0.200000f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear}
         });
@@ -93,7 +93,7 @@ public class MainMenuController : MonoBehaviour
             {"x", 30},
             {"y", 4.5f},
             {"z", 9},
-            {"time", 0.200000f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear}
         });
@@ -101,8 +101,8 @@ public class MainMenuController : MonoBehaviour
             {"x", -30},
             {"y", 0.5f},
             {"z", 9},
-            {"delay", 0.200000f},
-            {"time", 0.200000f},
+            {"delay", 0.2f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear}
         });
@@ -110,8 +110,8 @@ public class MainMenuController : MonoBehaviour
             {"x", 30},
             {"y", -1.5f},
             {"z", 9},
-            {"delay", 0.300000f},
-            {"time", 0.200000f},
+            {"delay", 0.3f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear}
         });
@@ -119,8 +119,8 @@ public class MainMenuController : MonoBehaviour
             {"x", -30},
             {"y", -3.5f},
             {"z", 9},
-            {"delay", 0.400000f},
-            {"time", 0.200000f},
+            {"delay", 0.4f},
+            {"time", 0.2f},
             {"islocal", true},
             {"easetype", iTween.EaseType.linear},
             {"oncomplete", "menuDidHide"},
