@@ -65,14 +65,14 @@ public class ItemSpawnController : MonoBehaviour
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.arrayOfItems);
         while (enumerator.MoveNext())
         {
-            object obj2 = enumerator.Current;
-            if (!(obj2 is GameObject))
+            object current = enumerator.Current;
+            if (!(current is GameObject))
             {
-                obj2 = RuntimeServices.Coerce(obj2, typeof(GameObject));
+                current = RuntimeServices.Coerce(current, typeof(GameObject));
             }
-            GameObject gameObject = (GameObject)obj2;
+            GameObject item = (GameObject)current;
             // A spot counts as taken if any tracked item lies within 1 unit of it.
-            if (Vector3.Distance(position, gameObject.transform.position) < 1.0f)
+            if (Vector3.Distance(position, item.transform.position) < 1.0f)
             {
                 return false;
             }
